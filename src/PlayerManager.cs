@@ -51,7 +51,7 @@ public class PlayerManager : Singleton<PlayerManager> {
 		
 		Point loc = AvatarManager.Instance.GetAvailableSpot();
 		
-		BioData.LastInputTime = DateTime.UtcNow.Second;
+		BioData.LastInputTime = DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond;
 		BioData.Column = loc.x;
 		BioData.Row    = loc.y;
 		BioData.GUID   = playerGUID;
@@ -87,7 +87,7 @@ public class PlayerManager : Singleton<PlayerManager> {
 	/// <returns></returns>
 	public GameObject GetPlayer (string GUID)
 	{
-		if (PlayerList.ContainsKey(GUID))
+		if (PlayerList != null && PlayerList.ContainsKey(GUID))
 		{
 			return PlayerList[GUID];
 		}
@@ -108,7 +108,7 @@ public class PlayerManager : Singleton<PlayerManager> {
 		{
 			PlayerData data = player.Value.GetComponent<PlayerData>();
 
-			if (DateTime.UtcNow.Second - data.LastInputTime >= DisconnectionTimer)
+			if (DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond - data.LastInputTime >= DisconnectionTimer)
 			{
 				PlayersToRemove.Add(player.Key);
 			}
