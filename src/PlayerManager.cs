@@ -44,6 +44,7 @@ public class PlayerManager : Singleton<PlayerManager> {
 		if (PlayerList.ContainsKey(playerGUID))
 		{
 			print("Player already exists.");
+			return;
 		}
 
 		GameObject player = Instantiate(PlayerPrefab);

@@ -53,6 +53,8 @@ public class SceneTests
 		Assert.Equal(2, players.GetPlayerCount());
 		Assert.Equal(("a", 7L, (0, 0)), (Data("a").GUID, Data("a").TimeDelta, Spot("a")));
 		Assert.Equal(("b", 0L, (1, 0)), (Data("b").GUID, Data("b").TimeDelta, Spot("b")));
+		players.MakePlayer("c");
+		Assert.Equal((2, 0), Spot("c"));
 	}
 
 	[Fact]
