@@ -40,7 +40,7 @@ public class PlayerSpawner : MonoBehaviour {
 		mPlayers = new GameObject[PlayerCount];
 		for(int i = 0; i < PlayerCount; i++)
 		{
-			mPlayers[i] = Instantiate(PlayerPrefab) as GameObject;
+			mPlayers[i] = Instantiate(PlayerPrefab);
 			mPlayers[i].transform.position = new Vector3(i * SeparationDistance, 0, 0);
 			mPlayers[i].GetComponent<PlayerStand>().InputKey = mKeyArray[i];
 			mPlayers[i].transform.parent = transform;
